@@ -10,6 +10,8 @@ public class MoPubAdUnit
 
     public static readonly string AdMobAppId = "ADMOB_APP_ID";
 
+    public static readonly string NativeTemplateId = "NATIVE_TEMPLATE_ID";
+
     public static readonly string FacebookAppId = "FACEBOOK_APP_ID";
 
     public static readonly string UmengAppKey = "UMENG_APP_KEY";
@@ -20,7 +22,7 @@ public class MoPubAdUnit
 
     public static readonly string[] RewardedVideoAdUnits = { "REWARDED_VIDEO_AD_UNIT_ID" };
 
-    public static readonly string[] NativeAdUnits = { };
+    public static readonly string[] NativeAdUnits = { "NATIVE_AD_UNIT_ID" };
 
     /// <summary>
     /// Picks the first unit by priority banner, interstitial, rewarded; returns "" when all three

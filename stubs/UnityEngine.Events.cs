@@ -1,0 +1,24 @@
+// Stand-in for Unity's events (UnityEngine.Events): a list of listeners invoked in order.
+using System.Collections.Generic;
+
+namespace UnityEngine.Events;
+
+public delegate void UnityAction();
+
+public class UnityEvent
+{
+    readonly List<UnityAction> listeners = new List<UnityAction>();
+
+    public void AddListener(UnityAction call)
+    {
+        listeners.Add(call);
+    }
+
+    public void Invoke()
+    {
+        foreach (UnityAction listener in listeners.ToArray())
+        {
+            listener();
+        }
+    }
+}
