@@ -49,7 +49,7 @@ public class GameAdTests : SceneTest
         GameAd.ins.ShowAd("REWARDED_VIDEO_AD_UNIT_ID", true);
         GameAd.EventRewardedVideoReceivedReward -= handler;
         Assert.Equal(ShowsEach, Take());
-        Assert.Equal("REWARDED_VIDEO_AD_UNIT_ID lable 0", reward);
+        Assert.Equal("REWARDED_VIDEO_AD_UNIT_ID Reward 1", reward);
 
         AdElement interstitial = GameAd.ins.GetAdElement("INTERSTITIAL_AD_UNIT_ID");
         Assert.Equal(AdState.End, interstitial.state);

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class ImpressionTrackerTests : SceneTest
@@ -24,7 +25,21 @@ public class ImpressionTrackerTests : SceneTest
         cover.transform.localPosition = new Vector3(540, 960, -5);
         cover.AddComponent<BoxCollider2D>().size = new Vector2(100, 100);
         Player.Tap(540, 960);
+        GameObject box = new GameObject("box");
+        box.transform.localPosition = new Vector3(300, 600, -5);
+        box.AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
+        Player.Tap(300, 600);
         Assert.DoesNotContain("click", Output);
+
+        GameObject content = GameObject.Find("goContent");
+        ImpressionTracker tracker = content.GetComponent<ImpressionTracker>();
+        Assert.Equal(HitResult.UnobstructedHit, tracker.RaycastScreenPoint(new Vector3(800, 1400, 0)));
+        GameObject image = new GameObject("image");
+        image.transform.parent = content.transform;
+        image.AddComponent<RectTransform>().localPosition = new Vector3(260, 440, 0);
+        image.GetComponent<RectTransform>().sizeDelta = new Vector2(100, 100);
+        image.AddComponent<Image>();
+        Assert.Equal(HitResult.ObstructedHit, tracker.RaycastScreenPoint(new Vector3(800, 1400, 0)));
         ImpressionTracker bare = new GameObject("bare").AddComponent<ImpressionTracker>();
         Assert.Throws<InvalidOperationException>(() => bare.SetLabel("Headline"));
     }

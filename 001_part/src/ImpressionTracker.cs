@@ -286,11 +286,12 @@ private HitResult RaycastUi(Vector3
     bool
         ownHit = false;
     int
-        topDepth = int.MaxValue;
-    // ownHit is set only when our object is the one that lowers the smallest depth seen.
+        topDepth = int.MinValue;
+    // ownHit is set only when our object is the one that raises the largest depth seen; a higher
+    // depth is drawn on top.
     foreach (RaycastResult result in results)
     {
-        if (result.depth < topDepth)
+        if (result.depth > topDepth)
         {
             topDepth = result.depth;
             if (result.gameObject == gameObject)
@@ -301,7 +302,7 @@ private HitResult RaycastUi(Vector3
     }
     if (ownHit)
     {
-        // Among results with the smallest depth, the first in list order decides the outcome.
+        // Among results with the largest depth, the first in list order decides the outcome.
         foreach (var result in results)
         {
             if (result.depth == topDepth)
@@ -350,7 +351,7 @@ private float SampleScreenGrid(float left, float right, float bottom,
         px += stepX;
     }
     return
-        visible / total;
+        total > 0 ? visible / total : 0f;
 }
 public HitResult RaycastOwnCollider(Vector3
     screenPoint)
@@ -375,11 +376,12 @@ public HitResult RaycastOwnCollider(Vector3
         return
             HitResult.UnobstructedHit;
     }
+    // If ours is hit but is not nearest, another collider lies in front.
     if (gameObject.GetComponent<Collider>()
         .Raycast(ray, out hit, float.PositiveInfinity))
     {
         return
-            HitResult.UnobstructedHit;
+            HitResult.ObstructedHit;
     }
     return
         RaycastUi(screenPoint);
@@ -414,7 +416,7 @@ private float SampleColliderGrid(float left, float right, float bottom,
         px += stepX;
     }
     return
-        visible / total;
+        total > 0 ? visible / total : 0f;
 }
 private bool RectOverlapsScreen()
 {

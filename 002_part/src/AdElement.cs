@@ -10,7 +10,7 @@ public class AdElement
     public bool isVisible;
     public event System.Action<AdElement> EventLoaded;
     public event System.Action<AdElement> EventClose;
-    public event System.Action<AdElement> EventRewardSucess;
+    public event System.Action<AdElement, string, float> EventRewardSucess;
     public float startTime;
     public float endTime;
     public float timeout;
@@ -62,11 +62,11 @@ public class AdElement
         }
     }
 
-    protected void OnRewardSucess()
+    protected void OnRewardSucess(string label, float amount)
     {
         if (null != EventRewardSucess)
         {
-            EventRewardSucess(this);
+            EventRewardSucess(this, label, amount);
         }
     }
 }

@@ -81,6 +81,6 @@ public class AdMobReward : AdElement
     /// </summary>
     public void HandleUserEarnedReward(object sender, Reward args)
     {
-        OnRewardSucess();
+        OnRewardSucess(args.Type, (float)args.Amount);
     }
 }

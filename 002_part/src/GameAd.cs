@@ -9,7 +9,7 @@ using System.Collections.Generic;
 public class GameAd : MonoBehaviour
 {
     /// <summary>
-    /// 视频广告成功回调 广告ID、广告名称、奖励的虚拟货币数量
+    /// 视频广告成功回调 广告ID、奖励名称、奖励的虚拟货币数量
     /// </summary>
     public static event System.Action<string, string, float> EventRewardedVideoReceivedReward;
 
@@ -93,11 +93,11 @@ public class GameAd : MonoBehaviour
         return null;
     }
 
-    void Ad_EventRewardSucess(AdElement ad)
+    void Ad_EventRewardSucess(AdElement ad, string label, float amount)
     {
         if (null != EventRewardedVideoReceivedReward)
         {
-            EventRewardedVideoReceivedReward(ad.id, "lable", 0);
+            EventRewardedVideoReceivedReward(ad.id, label, amount);
         }
     }
 
