@@ -8,9 +8,9 @@ using UnityEngine.UI;
 /// Watches one ad object and raises Impressed and Clicked for it. SetLabel must be called so the
 /// collider kind is known and the visibility polling can start.
 /// </summary>
-[DisallowMultipleComponent()]
+[DisallowMultipleComponent]
 [AddComponentMenu("")]
-[HideInInspector()]
+[HideInInspector]
 internal sealed class ImpressionTracker : MonoBehaviour
 {
     /// <summary>
@@ -54,10 +54,9 @@ internal sealed class ImpressionTracker : MonoBehaviour
     {
         // Needs a Collider or a Collider2D and throws if neither is present. The throw happens before
         // the label is stored.
-        Renderer targetRenderer = default(Renderer);
         if (null == GetComponent<Collider>())
         {
-            if ((GetComponent<Collider2D>() != null))
+            if (GetComponent<Collider2D>() != null)
             {
                 _usesCollider2D = true;
             }
@@ -67,10 +66,10 @@ internal sealed class ImpressionTracker : MonoBehaviour
             }
         }
         _label = label;
-        targetRenderer = GetComponent<Renderer>();
+        Renderer targetRenderer = GetComponent<Renderer>();
         // With a renderer, polling starts now only if it is already visible. Otherwise OnBecameVisible
         // starts it later, since Unity only sends that callback to objects with a renderer.
-        if ((null != targetRenderer))
+        if (null != targetRenderer)
         {
             if (targetRenderer.isVisible)
             {
@@ -150,16 +149,10 @@ internal sealed class ImpressionTracker : MonoBehaviour
     }
     internal VisibilityInfo ComputeVisibility()
     {
-        var info = default(VisibilityInfo);
         Camera camera = ScreenUtil.GetCamera();
         GameObject target = gameObject;
-        var bounds = default(UnityEngine.Bounds);
-        Vector3 min = default(Vector3), max = default(Vector3);
-        float left = default(float), bottom = default(float), right = default(float),
-            top = default(float);
-        int stepX = default(int), stepY = default(int);
-        float area = default(float), width = default(float), height = default(float);
-        info = new VisibilityInfo();
+        Bounds bounds;
+        VisibilityInfo info = new VisibilityInfo();
         info.ScreenCoverage = 0.0f;
         info.VisibleRatio = 0.0f;
         if (target == null)
@@ -175,31 +168,30 @@ internal sealed class ImpressionTracker : MonoBehaviour
         {
             bounds = target.GetComponent<Collider>().bounds;
         }
-        min = ScreenUtil.GetScreenMin(target, camera, bounds);
-        max = ScreenUtil.GetScreenMax(target, camera, bounds);
-        left = Math.Max(0f, min.x);
-        bottom = Math.Max(0f, min.y);
-        right = Math.Min((float)Screen.width, max.x);
-        top = Math.Min((float)Screen.height, max.y);
+        Vector3 min = ScreenUtil.GetScreenMin(target, camera, bounds);
+        Vector3 max = ScreenUtil.GetScreenMax(target, camera, bounds);
+        float left = Math.Max(0f, min.x);
+        float bottom = Math.Max(0f, min.y);
+        float right = Math.Min(Screen.width, max.x);
+        float top = Math.Min(Screen.height, max.y);
         // The span divided by 5 gives the pixel stride. A span of 200 px gives a stride of 40 and
         // samples at 0, 40, ... 200, which is 6 points per axis. A span under 5 px gives a stride of
         // 0, which would never advance the sampling loops, so it returns zeros.
-        stepX = (int)((right - left) / GridStep);
-        stepY = (int)((top - bottom) / GridStep);
+        int stepX = (int)((right - left) / GridStep);
+        int stepY = (int)((top - bottom) / GridStep);
         if (stepX <= 0 || stepY <= 0)
         {
             return
                 info;
         }
-        area = 0f;
-        width = right - left;
-        height = top - bottom;
+        float width = right - left;
+        float height = top - bottom;
         if (width < 0 || height < 0)
         {
             return
                 info;
         }
-        area = width * height;
+        float area = width * height;
         // 3D colliders are sampled through the own-collider raycast, and 2D colliders through the
         // screen-point raycast.
         info.VisibleRatio = !_usesCollider2D
@@ -214,7 +206,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
     {
         Ray ray = ScreenUtil.GetCamera()
             .ScreenPointToRay(screenPoint);
-        RaycastHit hit = default(RaycastHit);
+        RaycastHit hit;
         RaycastHit2D hit2D = Physics2D.GetRayIntersection(ray);
         // The nearest 2D hit is this object
         if (hit2D.collider != null && hit2D.collider == GetComponent<Collider2D>())
@@ -250,8 +242,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
             return
                 HitResult.Miss;
         }
-        var eventSystem = default(EventSystem);
-        eventSystem = EventSystem.current;
+        EventSystem eventSystem = EventSystem.current;
         if (eventSystem == null)
         {
             return
@@ -259,8 +250,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
         }
         PointerEventData pointerData = new PointerEventData(eventSystem);
         pointerData.position = screenPoint;
-        var results = default(List<RaycastResult>);
-        results = new List<RaycastResult>();
+        List<RaycastResult> results = new List<RaycastResult>();
         raycaster.Raycast(pointerData, results);
         bool ownHit = false;
         int topDepth = int.MinValue;
@@ -331,7 +321,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
     {
         Ray ray = ScreenUtil.GetCamera()
             .ScreenPointToRay(screenPoint);
-        RaycastHit hit = default(RaycastHit);
+        RaycastHit hit;
         if (Physics.Raycast(ray, out hit, float.PositiveInfinity) &&
             hit.collider == GetComponent<Collider>())
         {
@@ -359,18 +349,15 @@ internal sealed class ImpressionTracker : MonoBehaviour
     private float SampleColliderGrid(float left, float right, float bottom,
         float top, int stepX, int stepY)
     {
-        float total = default(float), px = default(float);
-        float py = default(float);
-        HitResult hit = default(HitResult);
         float visible = 0.0f;
-        total = 0.0f;
-        px = left;
+        float total = 0.0f;
+        float px = left;
         while (px <= right)
         {
-            py = bottom;
+            float py = bottom;
             while (py <= top)
             {
-                hit = RaycastOwnCollider(new Vector3(px, py, 0));
+                HitResult hit = RaycastOwnCollider(new Vector3(px, py, 0));
                 if (hit == HitResult.ObstructedHit)
                 {
                     total++;
@@ -402,8 +389,8 @@ internal sealed class ImpressionTracker : MonoBehaviour
     private bool IsVisibleOnScreen()
     {
         Camera camera = ScreenUtil.GetCamera();
-        UnityEngine.Plane[] planes = GeometryUtility.CalculateFrustumPlanes(camera);
-        var bounds = default(UnityEngine.Bounds);
+        Plane[] planes = GeometryUtility.CalculateFrustumPlanes(camera);
+        Bounds bounds;
         if (_usesCollider2D)
         {
             bounds = GetComponent<Collider2D>().bounds;
@@ -414,8 +401,8 @@ internal sealed class ImpressionTracker : MonoBehaviour
         }
         Vector3 min = ScreenUtil.GetScreenMin(gameObject, camera, bounds),
             max = ScreenUtil.GetScreenMax(gameObject, camera, bounds);
-        float width = Math.Min((float)Screen.width, max.x) - Math.Max(0f, min.x);
-        float height = Math.Min((float)Screen.height, max.y) - Math.Max(0f, min.y);
+        float width = Math.Min(Screen.width, max.x) - Math.Max(0f, min.x);
+        float height = Math.Min(Screen.height, max.y) - Math.Max(0f, min.y);
         // Each clamped extent must exceed 1% of the screen. On a 1920 px wide screen, that means more
         // than 19.2 px.
         if (!(width > 0.01f * Screen.width))
@@ -458,8 +445,7 @@ internal sealed class ImpressionTracker : MonoBehaviour
     }
     private void RaiseClicked(PointerSample press, PointerSample release)
     {
-        var args = default(PointerEventArgs);
-        args = new PointerEventArgs();
+        PointerEventArgs args = new PointerEventArgs();
         args.Release = release;
         args.Press = press;
         Clicked(this, args);
