@@ -19,9 +19,9 @@ internal sealed class ImpressionTracker : MonoBehaviour
     /// </summary>
     private const float SampleInterval = 0.100f;
     /// <summary>
-    /// Sets how many grid cells each axis is split into, not a size in pixels.
+    /// How many grid cells each axis is split into, not a size in pixels.
     /// </summary>
-    private const int GridStep = 5;
+    private const int GridDivisions = 5;
     private float _fps;
     private float _smoothedDeltaTime;
     private bool _impressed;
@@ -177,8 +177,8 @@ internal sealed class ImpressionTracker : MonoBehaviour
         // The span divided by 5 gives the pixel stride. A span of 200 px gives a stride of 40 and
         // samples at 0, 40, ... 200, which is 6 points per axis. A span under 5 px gives a stride of
         // 0, which would never advance the sampling loops, so it returns zeros.
-        int stepX = (int)((right - left) / GridStep);
-        int stepY = (int)((top - bottom) / GridStep);
+        int stepX = (int)((right - left) / GridDivisions);
+        int stepY = (int)((top - bottom) / GridDivisions);
         if (stepX <= 0 || stepY <= 0)
         {
             return
