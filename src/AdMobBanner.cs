@@ -51,7 +51,7 @@ public class AdMobBanner : AdElement
         bannerView.OnAdLeavingApplication += this.HandleOnAdLeavingApplication;
 
         // Load a banner ad.
-        AdRequest request = AdMobFactory.GetAdRequest(); ;
+        AdRequest request = AdMobFactory.GetAdRequest();
         bannerView.LoadAd(request);
     }
 
